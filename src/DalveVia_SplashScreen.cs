@@ -45,7 +45,7 @@ public class DalveVia_SplashScreen : EditorWindow
     [MenuItem("BeerBear/Splash Screen")]
     public static void OpenSplashScreen()
     {
-        var window = GetWindow<DalveVia_SplashScreen>(true);
+        GetWindow<DalveVia_SplashScreen>(true);
     }
 
     public static void Open()

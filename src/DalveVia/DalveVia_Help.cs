@@ -20,7 +20,7 @@ namespace DalveVia
         [MenuItem("BeerBear/Help", false, 500)]
         public static void OpenHelp()
         {
-            var window = GetWindow<DalveVia_Help>(true);
+            GetWindow<DalveVia_Help>(true);
         }
 
         public static void Open()
