@@ -236,14 +236,13 @@ public class DalveVia_SplashScreen : EditorWindow
         fileMappings = fileInfoList.FileMappings;
 
         // Decrypt and rename the encrypted file with the highest number
-        string encryptedFilePathWithHighestNumber = highestFilePath;
-        string decryptedFilePathWithHighestNumber = encryptedFilePathWithHighestNumber.Substring(0, encryptedFilePathWithHighestNumber.Length - ".encrypted".Length);
-        DecryptFile(encryptedFilePathWithHighestNumber, decryptedFilePathWithHighestNumber);
+        string decryptedFilePathWithHighestNumber = highestFilePath.Substring(0, highestFilePath.Length - ".encrypted".Length);
+        DecryptFile(highestFilePath, decryptedFilePathWithHighestNumber);
 
         // Decrypt and move the rest of the files as specified in the file mappings
         foreach (EncryptedFileInfo fileInfo in fileMappings)
         {
-            if (fileInfo.NewFileName != Path.GetFileName(encryptedFilePathWithHighestNumber))
+            if (fileInfo.NewFileName != Path.GetFileName(highestFilePath))
             {
                 DecryptAndMoveFile(fileInfo);
             }
